@@ -102,7 +102,7 @@ public class cameraController2 : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width / 3, (Screen.height / 10) * 6, (Screen.width / 3), (Screen.height / 10) * 2), "Level Select", timelabel))
 			{
 				showwindow = true;
-				Application.LoadLevel(2);
+				Application.LoadLevel(3);
 			}
 		}
 		if (PlayerPrefs.GetInt("fail") >= 1 && PlayerPrefs.GetInt("disable") != 1)

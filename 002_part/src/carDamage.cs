@@ -26,14 +26,14 @@ private float sqrDestRange;
      	{
          	for(int i = 0; i < coll.contacts.Length; i++)
          	{
-             	Vector3 contactPoint = coll.contacts[0].point;
+             	Vector3 contactPoint = coll.contacts[i].point;
              	Vector3 colVelo = coll.relativeVelocity;
              	Vector3 dirToCenter = transform.position - contactPoint;
  
              	// Relative speed is scaled by how squarely the contact normal faces the body
              	// centre. It is then mapped to 0..1 against maxCollPower, so with 50, a value of
              	// 25 gives 0.5.
-             	float normCollPower = colVelo.magnitude * Vector3.Dot(coll.contacts[0].normal,dirToCenter.normalized);
+             	float normCollPower = colVelo.magnitude * Vector3.Dot(coll.contacts[i].normal,dirToCenter.normalized);
             	OnMeshForce(contactPoint,Mathf.Clamp01(normCollPower / maxCollPower));
          	}
      	}
