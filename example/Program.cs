@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    const string Help = "commands: frames N | click NAME | key NAME [N] | axis NAME VALUE | wheels RPM [SIDEWAYSSLIP] | hit A B [SPEED] | show [OBJECT] | prefs";
+    const string Help = "commands: frames N | click NAME | key NAME [N] | axis NAME VALUE | wheels RPM [SIDEWAYSSLIP] | hit A B [SPEED] | place OBJECT X Y Z [RX RY RZ] | show [OBJECT] | prefs";
 
     public static void Main()
     {
@@ -76,6 +76,21 @@ public static class Program
                 Host.Collide(a, b, speed);
                 Frames(1);
                 return null;
+            case "place" when words.Length == 5 || words.Length == 8:
+                float[] values = new float[words.Length - 2];
+                for (int i = 2; i < words.Length; i++)
+                    if (!float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i - 2]))
+                        return "not a number: " + words[i];
+                GameObject placed = GameObject.Find(words[1]);
+                if (!placed)
+                    return "no object " + words[1];
+                placed.transform.position = new Vector3(values[0], values[1], values[2]);
+                if (values.Length == 6)
+                    placed.transform.eulerAngles = new Vector3(values[3], values[4], values[5]);
+                Frames(1);
+                return null;
+            case "place":
+                return "place takes OBJECT X Y Z, or OBJECT X Y Z RX RY RZ";
             case "show" when words.Length == 1:
                 return string.Join("\n", Host.Active().Select(o => $"{o.name} [{o.tag}] {o.transform.position}"));
             case "show":
