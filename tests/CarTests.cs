@@ -150,6 +150,8 @@ public class CarTests
         Mesh mesh = Get<MeshFilter>("Player").mesh;
         Vector3[] source = Get<carRepair>("Player").sourceMesh.vertices;
         Click("Repair");
+        Frames(50);
+        Click("Repair");
         Frames(90);
         Assert.True((mesh.vertices[5] - source[5]).magnitude > 0.01f);
         Frames(20);

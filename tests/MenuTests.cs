@@ -75,8 +75,12 @@ public class MenuTests
         Assert.True(Shows("FREE"));
         Assert.Equal(0f, Get<Transform>("Main Camera").eulerAngles.y, 3);
         Click("selectionl");
+        Assert.True(Shows("$500,000"));
+        Assert.Equal(270f, Get<Transform>("Main Camera").eulerAngles.y, 3);
+        Click("selectionl");
         Assert.True(Shows("$250,000"));
-        Assert.Equal(180f, Get<Transform>("Main Camera").eulerAngles.y, 3);
+        Click("selectionr");
+        Assert.True(Shows("$500,000"));
         Click("BACK");
         Assert.Equal(0, Application.loadedLevel);
     }

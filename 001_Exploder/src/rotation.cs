@@ -141,8 +141,8 @@ public class rotation : MonoBehaviour
         {
             if (camrot == 0)
             {
-                transform.rotation = Quaternion.Euler(12, 180, 0);
-                camrot = 180;
+                transform.rotation = Quaternion.Euler(12, 270, 0);
+                camrot = 270;
             }
             else if (camrot == 270)
             {
@@ -176,8 +176,8 @@ public class rotation : MonoBehaviour
             }
             else if (camrot == 180)
             {
-                transform.rotation = Quaternion.Euler(12, 0, 0);
-                camrot = 0;
+                transform.rotation = Quaternion.Euler(12, 270, 0);
+                camrot = 270;
             }
             else if (camrot == 270)
             {

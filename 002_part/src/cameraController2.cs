@@ -41,7 +41,7 @@ public class cameraController2 : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 			Application.LoadLevel(0);
-		if (PlayerPrefs.GetInt("score") >= targetscore)
+		if (PlayerPrefs.GetInt("score") >= targetscore && PlayerPrefs.GetInt("fail") < 1)
 		{
 			PlayerPrefs.SetInt("disable", 1);
 		}

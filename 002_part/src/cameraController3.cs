@@ -51,7 +51,7 @@ public class cameraController3 : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 			Application.LoadLevel(0);
-		if (PlayerPrefs.GetInt("score") >= targetscore)
+		if (PlayerPrefs.GetInt("score") >= targetscore && PlayerPrefs.GetInt("fail") < 1)
 		{
 			PlayerPrefs.SetInt("disable", 1);
 		}
@@ -59,8 +59,9 @@ public class cameraController3 : MonoBehaviour
 		{
 			myTimer -= Time.deltaTime;
 		}
-		if (myTimer <= 0.5f)
+		if (myTimer <= 0)
 		{
+			myTimer = 0;
 			PlayerPrefs.SetInt("fail", 1);
 		}
 	}

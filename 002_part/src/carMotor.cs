@@ -203,6 +203,8 @@ public Texture rButt;
      		{
      			transform.position = origpos;
      			transform.rotation = Quaternion.Euler(0, 90, 0);
+     			rigidbody.velocity = Vector3.zero;
+     			rigidbody.angularVelocity = Vector3.zero;
      		}
      }
 	void Update() 

@@ -83,6 +83,6 @@ public class carRepair : MonoBehaviour {
 	}
 	
 	void OnGUI () {
-		if(GUI.Button (new Rect (850, 310, 100, 18), "Repair")) StartCoroutine(setMesh());
+		if(GUI.Button (new Rect (850, 310, 100, 18), "Repair")) { StopAllCoroutines(); StartCoroutine(setMesh()); }
 	}
 }

@@ -156,6 +156,8 @@ namespace UnityEngine
 
         internal static void Run(MonoBehaviour owner, IEnumerator body) => Step(new Routine { owner = owner, body = body });
 
+        internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static void Step(Routine routine)
         {
             routines.Remove(routine);

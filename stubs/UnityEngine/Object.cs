@@ -133,6 +133,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
 
+        public void StopAllCoroutines() => Host.Stop(this);
+
         // A message is any method of that name, public or private, taking the given arguments.
         internal object Send(string message, params object[] args)
         {

@@ -56,6 +56,7 @@ namespace UnityEngine
     {
         public Vector3 centerOfMass;
         public Vector3 velocity;
+        public Vector3 angularVelocity;
         public RigidbodyConstraints constraints;
     }
 
