@@ -65,8 +65,7 @@ public class carRepair : MonoBehaviour {
 		var lastI = 0;
 		while(progress < incProgress){
 			for(var i=0; i<deltaMesh.Count; i++){
-				var cell = new cellVar();
-				cell = deltaMesh[i];
+				var cell = deltaMesh[i];
 				tempVerts[cell.index] = tempVerts[cell.index] + (cell.vert / 100);
 				tempNormals[cell.index] = tempNormals[cell.index] + (cell.norm / 100);
 				if(i>lastI + 30){
