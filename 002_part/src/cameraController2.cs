@@ -73,9 +73,9 @@ public class cameraController2 : MonoBehaviour
 		transform.position = target.position;
 		transform.position -= (currentRotation * Vector3.forward * distance);
 		
-		Vector3 camH_temp_vector = transform.position;
-		camH_temp_vector.y = currentHeight;
-		transform.position = camH_temp_vector;
+		Vector3 position = transform.position;
+		position.y = currentHeight;
+		transform.position = position;
 		
 		transform.LookAt(target);
 	}
