@@ -78,8 +78,6 @@ public Texture rButt;
 		Vector3 centerOfMass = rigidbody.centerOfMass;
 		// A centre of mass set low and slightly forward resists tipping in hard turns.
 		centerOfMass.y = -1.2f;
-		rigidbody.centerOfMass = centerOfMass;
-		centerOfMass = rigidbody.centerOfMass;
 		centerOfMass.z = 0.2f;
 		rigidbody.centerOfMass = centerOfMass;
 		for(int i=0; i<wheels.Length; i++)
@@ -102,14 +100,14 @@ public Texture rButt;
 	// Driving works only while both flags are 0. Otherwise the body's position is frozen.
 	if(PlayerPrefs.GetInt("disable") == 0 && PlayerPrefs.GetInt("fail") == 0)
 	{
-            var vvel = rigidbody.velocity.magnitude;
+            var speed = rigidbody.velocity.magnitude;
             float verticalInput = Input.GetAxis("Vertical");
             float horiInput = Input.GetAxis("Horizontal");
 
             // Steering lock shrinks with speed. At 50 m/s it is 25 * (1 - 0.5) = 12.5 degrees, and
             // at 100 m/s it is zero.
             if (horiInput != 0)
-                currentWheelAngle = Mathf.SmoothDamp(currentWheelAngle, (maxWheelAngle - (maxWheelAngle * vvel / 100)) * horiInput, ref velocity, 0.2f * Time.timeScale);
+                currentWheelAngle = Mathf.SmoothDamp(currentWheelAngle, (maxWheelAngle - (maxWheelAngle * speed / 100)) * horiInput, ref velocity, 0.2f * Time.timeScale);
             else
             {
                 currentWheelAngle = Mathf.SmoothDamp(currentWheelAngle, 0, ref velocity, 0.1f * Time.timeScale);
@@ -119,7 +117,7 @@ public Texture rButt;
             }
             // Drive-wheel rpm is summed here and averaged after the loop.
             currentRPM = 0;
-            float wfriction = vvel / 100;
+            float wfriction = speed / 100;
             for (var i = 0; i < wheels.Length; i++)
             {
                 if (wheels[i].driveWheel)
@@ -149,38 +147,32 @@ public Texture rButt;
                         // Sideways grip falls with speed and with the last measured slip. At 10
                         // m/s with no slip, 0.027 - 0.1 * 0.15 = 0.012, and it reaches zero at 18
                         // m/s.
-                        var fsidewaysStiffness = (0.027f - (wfriction * 0.15f)) * (1 - slip) * Time.timeScale;
                         var sidewaysFriction = wheels[i].collider.sidewaysFriction;
-                        sidewaysFriction.stiffness = fsidewaysStiffness;
+                        sidewaysFriction.stiffness = (0.027f - (wfriction * 0.15f)) * (1 - slip) * Time.timeScale;
                         wheels[i].collider.sidewaysFriction = sidewaysFriction;
-                        var fforwardStiffness = 0.2f * (1 - (slip / 2)) * Time.timeScale;
                         var forwardFriction = wheels[i].collider.forwardFriction;
-                        forwardFriction.stiffness = fforwardStiffness;
+                        forwardFriction.stiffness = 0.2f * (1 - (slip / 2)) * Time.timeScale;
                         wheels[i].collider.forwardFriction = forwardFriction;
                     }
                     else
                     {
-                        var sidewaysStiffness = (0.027f - (wfriction * 0.15f)) * (1 - slip) * Time.timeScale;
-                        var csidewaysFriction = wheels[i].collider.sidewaysFriction;
-                        csidewaysFriction.stiffness = sidewaysStiffness;
-                        wheels[i].collider.sidewaysFriction = csidewaysFriction;
-                        var forwardStiffness = 0.73f * (1 - (slip / 2)) * Time.timeScale;
-                        var cforwardFriction = wheels[i].collider.forwardFriction;
-                        cforwardFriction.stiffness = forwardStiffness;
-                        wheels[i].collider.forwardFriction = cforwardFriction;
+                        var sidewaysFriction = wheels[i].collider.sidewaysFriction;
+                        sidewaysFriction.stiffness = (0.027f - (wfriction * 0.15f)) * (1 - slip) * Time.timeScale;
+                        wheels[i].collider.sidewaysFriction = sidewaysFriction;
+                        var forwardFriction = wheels[i].collider.forwardFriction;
+                        forwardFriction.stiffness = 0.73f * (1 - (slip / 2)) * Time.timeScale;
+                        wheels[i].collider.forwardFriction = forwardFriction;
                     }
                 else
                 {
                     // Normal grip. At 10 m/s with no slip, sideways is 0.024 - 0.005 = 0.019 and
                     // forward is 0.93.
-                    var sidewaysStiffness = (0.024f - (wfriction * 0.05f)) * (1 - slip) * Time.timeScale;
-                    var csidewaysFriction = wheels[i].collider.sidewaysFriction;
-                    csidewaysFriction.stiffness = sidewaysStiffness;
-                    wheels[i].collider.sidewaysFriction = csidewaysFriction;
-                    var forwardStiffness = 0.93f * (1 - (slip / 2)) * Time.timeScale;
-                    var cforwardFriction = wheels[i].collider.forwardFriction;
-                    cforwardFriction.stiffness = forwardStiffness;
-                    wheels[i].collider.forwardFriction = cforwardFriction;
+                    var sidewaysFriction = wheels[i].collider.sidewaysFriction;
+                    sidewaysFriction.stiffness = (0.024f - (wfriction * 0.05f)) * (1 - slip) * Time.timeScale;
+                    wheels[i].collider.sidewaysFriction = sidewaysFriction;
+                    var forwardFriction = wheels[i].collider.forwardFriction;
+                    forwardFriction.stiffness = 0.93f * (1 - (slip / 2)) * Time.timeScale;
+                    wheels[i].collider.forwardFriction = forwardFriction;
                 }
 
             }
@@ -227,16 +219,16 @@ public Texture rButt;
      		wheels[i].rotationValue += wheels[i].collider.rpm * 6 * Time.deltaTime;
      		
      		
-			WheelHit skidit;
-			wheels[i].collider.GetGroundHit(out skidit);
-			if ((Mathf.Abs(skidit.sidewaysSlip) > 8.0f * Time.timeScale || Mathf.Abs(skidit.forwardSlip) > 0.3f * Time.timeScale) && skid && wheels[i].collider.isGrounded)
+			WheelHit groundHit;
+			wheels[i].collider.GetGroundHit(out groundHit);
+			if ((Mathf.Abs(groundHit.sidewaysSlip) > 8.0f * Time.timeScale || Mathf.Abs(groundHit.forwardSlip) > 0.3f * Time.timeScale) && skid && wheels[i].collider.isGrounded)
 			{
 					// Passing the previous index extends the same strip instead of starting a new
 					// one.
 					wheels[i].lastSkidmark = skid.AddSkidMark(hit.point, hit.normal,1,wheels[i].lastSkidmark);
 					// slip is one field for all wheels, so the last wheel checked sets it. A
 					// sideways slip of 35 gives 0.5, which halves sideways stiffness next step.
-					slip = Mathf.Abs(skidit.sidewaysSlip)/70;
+					slip = Mathf.Abs(groundHit.sidewaysSlip)/70;
 			}
 			else {
 					wheels[i].lastSkidmark = -1;
